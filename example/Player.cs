@@ -53,6 +53,12 @@ public static class Player {
                 return true;
             case "level" when n.Length == 1:
                 return Click(GameObject.Find("level" + n[0]));
+            case "music" when n.Length == 0 && GameObject.Find("Options"):
+                GameObject.Find("Options").GetComponent<OptionsController>().ToggleMusic();
+                return true;
+            case "sounds" when n.Length == 0 && GameObject.Find("Options"):
+                GameObject.Find("Options").GetComponent<OptionsController>().ToggleSounds();
+                return true;
             case "scene" when n.Length == 1 && n[0] >= 0 && n[0] < SceneManager.sceneBuilders.Length:
                 SceneManager.LoadScene(n[0]);
                 return true;

@@ -13,5 +13,20 @@ public class OptionsController : MonoBehaviour {
         sounds.text = Translator.Instance.Translate("sounds");
         developers.text = Translator.Instance.Translate("developers");
     }
+
+    //Music and sounds toggles
+    public void ToggleMusic () {
+        Toggle("mutedmusic");
+    }
+
+    public void ToggleSounds () {
+        Toggle("mutedsound");
+    }
+
+    // Flips the mute flag between 0 and 1 and saves it first, as ChangeMute reads it back.
+    private void Toggle (string key) {
+        PlayerPrefs.SetInt(key, 1 - PlayerPrefs.GetInt(key));
+        GameObject.FindGameObjectWithTag("MusicPlayer").GetComponent<MusicPlayer>().ChangeMute();
+    }
     
 }

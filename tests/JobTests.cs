@@ -94,4 +94,16 @@ public class JobTests {
         Assert.Same(player, GameObject.FindGameObjectWithTag("MusicPlayer"));
     }
 
+    [Fact]
+    public void OptionsTogglesMuteAndUnmuteMusicAndSounds () {
+        MusicPlayer player = GameObject.FindGameObjectWithTag("MusicPlayer").GetComponent<MusicPlayer>();
+        Assert.Contains("music off", Player.Do("music"));
+        Assert.Contains("music HACKERMAN FINAL", Player.Do("music"));
+        Player.Do("sounds");
+        player.PlayClick();
+        Assert.Contains("effects off", Player.Screen());
+        Player.Do("sounds");
+        player.PlayClick();
+        Assert.Contains("effects press", Player.Screen());
+    }
 }
