@@ -109,7 +109,7 @@ public class LevelsController : MonoBehaviour {
     public static void StartLevel(int number)
     { 
         GameController.SetLevel(number + 1 + 12 * (currentPage - 1));
-        SceneManager.LoadScene(1);
+        SceneManager.LoadScene(Scenes.GAME);
     }
 
     
