@@ -99,11 +99,11 @@ public class LevelsController : MonoBehaviour {
         }
     }
 
-    public static bool IsAvailable(int level)
+    public static bool IsAvailable(int slot)
     {
         // Maps a slot index 0-11 on the current page to its level number, so slot 0 on page 2 is
         // level 13. A stored value of 1 means unlocked.
-        return PlayerPrefs.GetInt("level" + (level + 1 + 12 * (currentPage - 1))) == 1;
+        return PlayerPrefs.GetInt("level" + (slot + 1 + 12 * (currentPage - 1))) == 1;
     }
 
     public static void StartLevel(int number)
