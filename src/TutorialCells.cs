@@ -40,7 +40,6 @@ public class TutorialCells : MonoBehaviour
         string filenameMap = "Levels/level" + currentLevel;
         TextAsset textAsset = Resources.Load<TextAsset>(filenameMap);
         string text = textAsset.text;
-        entries = new string[(text.Split(new[] { '\n' })[0].Length)];
         // Each line is a row and the line count sets mapSize, so the map must be square; a
         // trailing newline would count as an extra row.
         entries = text.Split(new[] { '\n' });
